@@ -10,10 +10,10 @@ int level = args.Length > 0 ? int.Parse(args[0]) : 0;
 
 GameObject Make(string name, string tag = "Untagged", bool active = true, GameObject parent = null)
 {
-    var go = new GameObject(name) { tag = tag };
-    go.SetActive(active);
-    go.transform.parent = parent?.transform;
-    return go;
+	var go = new GameObject(name) { tag = tag };
+	go.SetActive(active);
+	go.transform.parent = parent?.transform;
+	return go;
 }
 string At(Vector3 v) => $"({v.x:0.0}, {v.y:0.0})";
 
@@ -38,7 +38,7 @@ menuController.WinScreen = Make("WinScreen", active: false);
 menuController.LoseScreen = Make("LoseScreen", active: false);
 var checkpoints = Enumerable.Range(0, 6).Select(i => Make("Checkpoint" + i)).ToArray();
 for (int i = 0; i < 6; i++)
-    checkpoints[i].transform.position = new Vector3(60 * MathF.Cos(i * MathF.PI / 3), 60 * MathF.Sin(i * MathF.PI / 3), 0);
+	checkpoints[i].transform.position = new Vector3(60 * MathF.Cos(i * MathF.PI / 3), 60 * MathF.Sin(i * MathF.PI / 3), 0);
 var line = Make("Line", "Lap");
 line.transform.position = checkpoints[0].transform.position;
 line.AddComponent<RacePositionTracker>().Position = 1;
@@ -57,18 +57,18 @@ drift.steering = 2;
 Input.SetAxis("Vertical", 1);
 var atLine = new HashSet<GameObject>();
 foreach (var car in new[] { line, aiCar, player })
-    car.AddComponent<Collider>();
+	car.AddComponent<Collider>();
 for (int frame = 0; frame < 20000 && !menuController.LoseScreen.activeSelf; frame++)
 {
-    Engine.Run(0.02f);
-    foreach (var car in new[] { aiCar, player })
-        if ((car.transform.position - line.transform.position).sqrMagnitude > 15 * 15)
-            atLine.Remove(car);
-        else if (atLine.Add(car))
-        {
-            car.SendMessage("OnTriggerEnter", line.GetComponent<Collider>());
-            line.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
-        }
+	Engine.Run(0.02f);
+	foreach (var car in new[] { aiCar, player })
+		if ((car.transform.position - line.transform.position).sqrMagnitude > 15 * 15)
+			atLine.Remove(car);
+		else if (atLine.Add(car))
+		{
+			car.SendMessage("OnTriggerEnter", line.GetComponent<Collider>());
+			line.SendMessage("OnTriggerEnter", car.GetComponent<Collider>());
+		}
 }
 Console.WriteLine($"race: banner shown {AdsHandler.Instance.BannerShown}, AI speed {agent.speed}, AI laps {ai.lap}, lose screen {menuController.LoseScreen.activeSelf}");
 Console.WriteLine($"race: player at {At(player.transform.position)}, speed {body.velocity.magnitude:0.0}, heading {At(player.transform.up)}, \"{menuController.position.text}\"");
@@ -79,14 +79,14 @@ Make("Terrain").AddComponent<Terrain>();
 Make("PLayer", "AiOrPlayer");
 var tutCars = new[] { 1, 4 }.Select(mode =>
 {
-    var car = Make("car" + mode, "AiOrPlayer");
-    car.transform.position = new Vector3(mode * 40, 100, 0);
-    car.AddComponent<NavMeshAgent>();
-    car.AddComponent<Collider>();
-    Make("Sprite", parent: car).AddComponent<SpriteRenderer>();
-    Make("Explosion", active: false, parent: car);
-    car.AddComponent<AiTut>().TargetMode = mode;
-    return car;
+	var car = Make("car" + mode, "AiOrPlayer");
+	car.transform.position = new Vector3(mode * 40, 100, 0);
+	car.AddComponent<NavMeshAgent>();
+	car.AddComponent<Collider>();
+	Make("Sprite", parent: car).AddComponent<SpriteRenderer>();
+	Make("Explosion", active: false, parent: car);
+	car.AddComponent<AiTut>().TargetMode = mode;
+	return car;
 }).ToArray();
 var tutorial = Make("Tutorial").AddComponent<Tutorial>();
 tutorial.CarWarningPanel = Make("CarWarningPanel", active: false);
@@ -107,8 +107,8 @@ tutorial.StartCount();
 Console.WriteLine($"tut: countdown \"{countdown.text}\", timeScale {Time.timeScale}");
 for (int second = 0; second < 4; second++)
 {
-    Engine.Run(second == 0 ? 0.5f : 1);
-    Console.WriteLine($"tut: countdown after {second + 0.5} s: panel {tutorial.CountdownPanel.activeSelf}, \"{countdown.text}\", timeScale {Time.timeScale}");
+	Engine.Run(second == 0 ? 0.5f : 1);
+	Console.WriteLine($"tut: countdown after {second + 0.5} s: panel {tutorial.CountdownPanel.activeSelf}, \"{countdown.text}\", timeScale {Time.timeScale}");
 }
 tutorial.gameObject.SendMessage("OnTriggerEnter", tutCars[0].GetComponent<Collider>());
 Console.WriteLine($"tut: car warning {tutorial.CarWarningPanel.activeSelf}, timeScale {Time.timeScale}");
@@ -120,8 +120,8 @@ Engine.Run(4);
 Console.WriteLine($"tut: slow countdown panel {tutorial1.CountdownPanel.activeSelf}, timeScale {Time.timeScale}");
 foreach (var seconds in new[] { 0, 3 })
 {
-    Engine.Run(seconds);
-    Console.WriteLine($"tut: after {seconds} s AI cars to their targets: " + string.Join(", ", tutCars.Select(car => car.GetComponent<NavMeshAgent>().remainingDistance.ToString("0.0"))));
+	Engine.Run(seconds);
+	Console.WriteLine($"tut: after {seconds} s AI cars to their targets: " + string.Join(", ", tutCars.Select(car => car.GetComponent<NavMeshAgent>().remainingDistance.ToString("0.0"))));
 }
 tutCars[0].SendMessage("OnCollisionEnter", new Collision(Make("Wall", "DestroyWall")));
 Console.WriteLine($"tut: explosion shows {GameObject.Find("Explosion") != null}, car1 gone {GameObject.Find("car1") == null}");
