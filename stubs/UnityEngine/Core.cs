@@ -38,7 +38,7 @@ namespace UnityEngine
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
 		public string tag = "Untagged";
-		public Transform transform;
+		public Transform transform { get; }
 		public bool activeSelf { get; private set; } = true;
 
 		public GameObject(string name)
