@@ -55,9 +55,9 @@ var drift = player.AddComponent<CarDriftController>();
 drift.acceleration = 10;
 drift.steering = 2;
 Input.SetAxis("Vertical", 1);
+foreach (var go in new[] { line, aiCar, player })
+	go.AddComponent<Collider>();
 var atLine = new HashSet<GameObject>();
-foreach (var car in new[] { line, aiCar, player })
-	car.AddComponent<Collider>();
 for (int frame = 0; frame < 20000 && !menuController.LoseScreen.activeSelf; frame++)
 {
 	Engine.Run(0.02f);

@@ -43,8 +43,9 @@ namespace UnityEngine
 
 		internal void Step(float dt)
 		{
-			if (remainingDistance > 0)
-				transform.position = transform.position + (destination.Value - transform.position) * (Math.Min(speed * dt, remainingDistance) / remainingDistance);
+			float distance = remainingDistance;
+			if (distance > 0)
+				transform.position = transform.position + (destination.Value - transform.position) * (Math.Min(speed * dt, distance) / distance);
 		}
 	}
 
