@@ -101,13 +101,13 @@ public class AiTut : MonoBehaviour
 
             case 2:
                 //enemy random
-                GameObject goRandom = ojetives[Random.Range(0, ojetives.Length)];
-                // Drawing itself triggers a fresh pick through a recursive call.
+                GameObject goRandom = ojetives.Length > 0 ? ojetives[Random.Range(0, ojetives.Length)] : null;
+                // Drawing itself triggers a fresh pick through a recursive call while another is tagged.
                 if (goRandom != gameObject)
                 {
                     target = goRandom;
                 }
-                else
+                else if (ojetives.Length > 1)
                 {
                     target = FindEnemy();
                 }
@@ -115,12 +115,12 @@ public class AiTut : MonoBehaviour
                 break;
 
             case 3:
-                GameObject goLife = ojetives[Random.Range(0, ojetives.Length)];
+                GameObject goLife = ojetives.Length > 0 ? ojetives[Random.Range(0, ojetives.Length)] : null;
                 if (goLife != gameObject)
                 {
                     target = goLife;
                 }
-                else
+                else if (ojetives.Length > 1)
                 {
                     target = FindEnemy();
                 }

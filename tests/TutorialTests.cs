@@ -127,5 +127,13 @@ public class TutorialTests
 		car.SendMessage("OnCollisionEnter", new Collision(Scene.Make("Wall", "DestroyWall")));
 		Assert.NotNull(GameObject.Find("car1"));
 		Assert.Null(GameObject.Find("Explosion"));
+
+		Scene.Load("tut");
+		Scene.Make("Terrain").AddComponent<Terrain>();
+		var lone = TutCar("car2", 2, 0);
+		Engine.Run(0.02f);
+		lone.tag = "Untagged";
+		Engine.Run(7);
+		Assert.Equal(0, lone.GetComponent<NavMeshAgent>().remainingDistance);
 	}
 }
