@@ -29,10 +29,10 @@ public class CarDriftController : MonoBehaviour
 
         //point the car
         //  caculate the angle between the direction the car is facing and the direction of motion (the direction of the velocity)
-        float driftForce = Vector2.Dot(rb.velocity, rb.GetRelativeVector(Vector2.up));
+        float forwardSpeed = Vector2.Dot(rb.velocity, rb.GetRelativeVector(Vector2.up));
 
         // A negative dot product with the car's forward vector means it is moving backwards.
-        if (driftForce >= 0) //the left and right steering is reversed if the car is moving backwards
+        if (forwardSpeed >= 0) //the left and right steering is reversed if the car is moving backwards
         {
             // Turning grows with speed. At rest the car never turns, and at speed 5 it turns
             // steering times input per step.
@@ -58,10 +58,10 @@ public class CarDriftController : MonoBehaviour
         Debug.DrawLine(rb.position, rb.GetRelativePoint(normalDirection), Color.green);
 
         //calculate the sideways force
-        float driftForce2 = Vector2.Dot(rb.velocity, rb.GetRelativeVector(normalDirection.normalized));
+        float sidewaysSpeed = Vector2.Dot(rb.velocity, rb.GetRelativeVector(normalDirection.normalized));
         // This applies a tenfold gain against sideways speed. For example, a sideways speed of 2
         // gives a local force of 20 pushing back.
-        Vector2 relativeForce = normalDirection.normalized * -1.0f * (driftForce2 * 10.0f);
+        Vector2 relativeForce = normalDirection.normalized * -1.0f * (sidewaysSpeed * 10.0f);
 
         //apply the sideways force to cause drifting
         Debug.DrawLine(rb.position, rb.GetRelativePoint(relativeForce), Color.red);
