@@ -33,8 +33,7 @@ public class Ai : MonoBehaviour
             // Random.Range with int arguments excludes the max, so speed is 18 to 29 here; each
             // level block follows the same pattern.
             NavAgent.speed = Random.Range(18, 30);
-            float acceleracionExtra = 0;
-            acceleracionExtra = NavAgent.speed * 0.15f;
+            float acceleracionExtra = NavAgent.speed * 0.15f;
             NavAgent.angularSpeed = Random.Range(190, 240);
             // The float overload includes both ends: a speed of 20 adds 3, giving 44 to 58.
             NavAgent.acceleration = Random.Range(41+ acceleracionExtra, 55 + acceleracionExtra);
@@ -43,8 +42,7 @@ public class Ai : MonoBehaviour
         {
             NavAgent = GetComponent<NavMeshAgent>();
             NavAgent.speed = Random.Range(18, 38);
-            float acceleracionExtra = 0;
-            acceleracionExtra = NavAgent.speed * 0.15f;
+            float acceleracionExtra = NavAgent.speed * 0.15f;
             NavAgent.angularSpeed = Random.Range(190, 240);
             NavAgent.acceleration = Random.Range(41+ acceleracionExtra, 60 + acceleracionExtra);
         }
@@ -52,8 +50,7 @@ public class Ai : MonoBehaviour
         {
             NavAgent = GetComponent<NavMeshAgent>();
             NavAgent.speed = Random.Range(29, 35);
-            float acceleracionExtra = 0;
-            acceleracionExtra = NavAgent.speed * 0.15f;
+            float acceleracionExtra = NavAgent.speed * 0.15f;
             NavAgent.angularSpeed = Random.Range(190, 240);
             NavAgent.acceleration = Random.Range(49+ acceleracionExtra, 68 + acceleracionExtra);
         }
@@ -61,8 +58,7 @@ public class Ai : MonoBehaviour
         {
             NavAgent = GetComponent<NavMeshAgent>();
             NavAgent.speed = Random.Range(17, 45);
-            float acceleracionExtra = 0;
-            acceleracionExtra = NavAgent.speed * 0.15f;
+            float acceleracionExtra = NavAgent.speed * 0.15f;
             NavAgent.angularSpeed = Random.Range(190, 240);
             NavAgent.acceleration = Random.Range(41+ acceleracionExtra, 60 + acceleracionExtra);
         }
