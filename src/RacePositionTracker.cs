@@ -26,8 +26,8 @@ public class RacePositionTracker : MonoBehaviour {
 			if (other.gameObject.name.Contains ("Player")) {
 				// The prefix decrement undoes the increment above, so a player entering leaves
 				// Position unchanged. For example, 3 shows "Position 3/12".
-				var pp = --Position;
-				FindObjectOfType<MenuController> ().position.text = "Position " + pp.ToString () + "/12";
+				--Position;
+				FindObjectOfType<MenuController> ().position.text = "Position " + Position.ToString () + "/12";
 			}
 		}
 	}
