@@ -31,7 +31,7 @@ public class Tutorial : MonoBehaviour {
 
 	public void StartCount()
 	{
-		StartCoroutine(ttimer());
+		StartCoroutine(Countdown());
 
 		Debug.Log("111");
 	}
@@ -58,7 +58,7 @@ public class Tutorial : MonoBehaviour {
 			Application.LoadLevel ("tut");
 	}
 
-	IEnumerator ttimer()
+	IEnumerator Countdown()
 	{
 		Debug.Log("1112");
 

@@ -6,9 +6,9 @@ public class Tutorial1 : MonoBehaviour {
 public GameObject CountdownPanel;
 public void StartCount()
 	{
-		StartCoroutine(ttimer2());
+		StartCoroutine(Countdown());
 	}
-IEnumerator ttimer2()
+IEnumerator Countdown()
 	{
 		
 		CountdownPanel.SetActive(true);
