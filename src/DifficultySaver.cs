@@ -11,10 +11,10 @@ public class DifficultySaver : MonoBehaviour {
 	/// <summary>
 	/// Called without an argument, this stores 0 under "level". The value is not range-checked.
 	/// </summary>
-	public void Hardness(int t = 0)
+	public void Hardness(int level = 0)
 	{
 		
-		PlayerPrefs.SetInt("level",t);
+		PlayerPrefs.SetInt("level",level);
 	
 	}
 
