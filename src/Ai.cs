@@ -6,7 +6,7 @@ public class Ai : MonoBehaviour
     public float yOffset = 0.5f;
     public bool testing;
     private NavMeshAgent NavAgent;
-    private GameObject temp;
+    private GameObject currentTarget;
     public GameObject[] finish;
     AudioSource audio;
     public AudioClip éxplosion;

@@ -5,7 +5,7 @@ public class AiTut : MonoBehaviour
 {
     public float yOffset = 0.5f;
     private NavMeshAgent NavAgent;
-    private GameObject temp;
+    private GameObject currentTarget;
 
     public int TargetMode;
 
@@ -50,7 +50,7 @@ public class AiTut : MonoBehaviour
     /// </summary>
     IEnumerator Target()
     {
-        temp = FindEnemy();
+        currentTarget = FindEnemy();
         yield return new WaitForSeconds(Random.Range(2, 7));
         StartCoroutine(Target());
     }
@@ -58,9 +58,9 @@ public class AiTut : MonoBehaviour
     void FindAndKill()
     {
         // A null target keeps whatever destination was last set.
-        if (temp != null)
+        if (currentTarget != null)
         {
-            NavAgent.SetDestination(temp.transform.position);
+            NavAgent.SetDestination(currentTarget.transform.position);
         }
         
     }
