@@ -1,5 +1,6 @@
 using UnityEngine;
-using System.Collections; public class AdBannerShower : MonoBehaviour {
+using System.Collections;
+public class AdBannerShower : MonoBehaviour {
     // Use this for initialization
     void Start () {
 
